@@ -95,6 +95,7 @@ public class GameController : MonoBehaviour
 	void Update() 
 	{
 		Debug.Log("Player Health " +Constants.playerHealth);
+		Constants.TimeForWave -= Time.deltaTime;
 		if (Input.GetKeyDown (KeyCode.Escape) && Constants.isGameOver!=true && Constants.IsLevelCompleted!=true) 
 		{
 			GamePaused();
