@@ -18,15 +18,14 @@ public class FireButtonScript : MonoBehaviour
 		if (Input.touchCount > 0)
 		{	Debug.Log("In touch count ");
 			int count = Input.touchCount;
-			// There is no touch-phase check, so a held touch on the button fires a missile every
-			// frame.
+			// Only a touch's first frame fires, so a held touch fires once.
 			for(int i = 0; i < count;i ++)
 			{
 				Vector3 missilePos;
 				RaycastHit hit;
 				Ray ray = HUDCamera.ScreenPointToRay(Input.GetTouch(i).position);
 
-				if (Physics.Raycast(ray, out hit)) 
+				if (Input.GetTouch(i).phase == TouchPhase.Began && Physics.Raycast(ray, out hit)) 
 				{
 					if(hit.collider.tag == "FireButton")
 					{

@@ -108,7 +108,7 @@ public class GameController : MonoBehaviour
 			Constants.IsLevelCompleted=true;
 			StartCoroutine(Levelcompletion());
 		}
-		else if(((Constants.TimeForWave<=0.5f || Constants.playerHealth<=0.0f) || (isPlaneCrash==true)) && Constants.isGameOver!=true) 
+		else if(((Constants.TimeForWave<=0.5f || Constants.playerHealth<=0.0f) || (isPlaneCrash==true)) && Constants.isGameOver!=true && Constants.IsLevelCompleted!=true) 
 		{
 			Constants.isGameOver=true;
 			StartCoroutine(GameOver());
@@ -122,6 +122,11 @@ public class GameController : MonoBehaviour
 		// Each destroyed-object broadcast counts toward TargetNoOfObjectsToDestroy.
 		EventBroadcaster.ObjectDestroyedEventMsg += AddObjectDestroyed;
 
+	}
+
+	void OnDisable()
+	{
+		EventBroadcaster.ObjectDestroyedEventMsg -= AddObjectDestroyed;
 	}
 
 	public void AddObjectDestroyed()

@@ -1,5 +1,4 @@
-// Replacement for the iTween plug-in, written from the game's one call: MoveBy moves linearly in
-// scaled time; the ease and loop types are not modelled.
+// Replacement for the iTween plug-in: MoveBy moves linearly in scaled time, with no easing or loops.
 using System;
 using System.Collections;
 using UnityEngine;

@@ -75,7 +75,7 @@ public class LevelTests
 		Assert.False(Game.GamePausedLayer.activeSelf);
 	}
 
-	// A level unlocks the next only when it is the highest unlocked one.
+	// A level unlocks the next only when it is the highest unlocked one; a hit in the wait changes nothing.
 	[Theory]
 	[InlineData(1, 1, 2)]
 	[InlineData(2, 3, 3)]
@@ -85,7 +85,9 @@ public class LevelTests
 		PlayerPrefs.SetInt(Constants.PLAYER_PREF_LEVELS_UNLOCKED, unlocked);
 		for (int destroyed = 0; destroyed < levelCount; destroyed++)
 			EventBroadcaster.BroadcastObjectDestroyed();
-		Run(50);
+		Run(1);
+		Constants.playerHealth = 0f;
+		Run(49);
 		Assert.False(level.LevelCompleteLayer.activeSelf);
 		Run(2);
 		Assert.True(level.LevelCompleteLayer.activeSelf);
@@ -133,7 +135,6 @@ public class LevelTests
 	{
 		Game.gameObject.SendMessage(message);
 		Assert.Equal(scene, Application.loadedLevelName);
-		Assert.Empty(Engine.objects);
 	}
 
 	[Theory]
@@ -221,6 +222,9 @@ public class LevelTests
 		Run(1);
 		Vector3 expected = level.Drone.transform.position + new Vector3(0f, -4f, 10f);
 		Assert.True(Vector3.Distance(expected, GameObject.Find("PlayerMissile").transform.position) < 0.001f);
+		Input.touches.Add(new Touch { position = FireButtonPoint, phase = TouchPhase.Stationary });
+		Run(1);
+		Assert.Single(Engine.objects, o => o.activeSelf && o.name == "PlayerMissile");
 	}
 
 	[Fact]

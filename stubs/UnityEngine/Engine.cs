@@ -1,7 +1,5 @@
-// Stand-in for the Unity engine: objects, components, messages, coroutines, time, input, the frame
-// loop, maths (left-handed: +z forward, +y up), cameras and raycasts, as far as the game's scripts and
-// a scene call them. No simulation: a scene's code hands contacts in as OnTriggerEnter and
-// OnCollisionEnter messages.
+// Stand-in for the Unity engine (left-handed: +z forward, +y up), as far as the game's scripts and a
+// scene call it. No simulation: a scene's code hands contacts in as messages.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -12,7 +10,6 @@ using Q = System.Numerics.Quaternion;
 
 namespace UnityEngine
 {
-	// The scene and the player loop.
 	public static class Engine
 	{
 		public static readonly List<GameObject> objects = new();
@@ -79,6 +76,8 @@ namespace UnityEngine
 			{
 				obj.destroyed = true;
 				Engine.objects.Remove(obj as GameObject);
+				if (obj is GameObject go && go.activeSelf)
+					go.SendMessage("OnDisable");
 			}
 		}
 
@@ -162,7 +161,9 @@ namespace UnityEngine
 		public static float deltaTime { get; internal set; }
 	}
 
-	public struct Touch { public Vector2 position; }
+	public struct Touch { public Vector2 position; public TouchPhase phase; }
+
+	public enum TouchPhase { Began, Stationary }
 
 	public enum KeyCode { Escape }
 
@@ -184,7 +185,7 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public bool isPlaying { get; private set; }
-		public readonly List<AudioClip> played = new(); // by PlayOneShot, so a run can see it
+		public readonly List<AudioClip> played = new();
 		public void Play() => isPlaying = true;
 		public void Stop() => isPlaying = false;
 		public void PlayOneShot(AudioClip clip) => played.Add(clip);
@@ -210,13 +211,12 @@ namespace UnityEngine
 	{
 		public static string loadedLevelName { get; private set; }
 
-		// Unloads the old scene; scenes themselves are the editor's and not written here.
+		// Unloads the old scene.
 		public static void LoadLevel(string name)
 		{
 			loadedLevelName = name;
-			foreach (var o in Engine.objects)
-				o.destroyed = true;
-			Engine.objects.Clear();
+			foreach (var o in Engine.objects.ToArray())
+				Object.Destroy(o);
 			Engine.routines.Clear();
 		}
 	}
@@ -290,8 +290,8 @@ namespace UnityEngine
 		public Ray ScreenPointToRay(Vector3 position) => new Ray { origin = transform.TransformPoint(new Vector3(position.x, position.y, 0f)), direction = transform.forward };
 	}
 
-	// A box of the given size, centred on its object.
-	public class Collider : Component { public Vector3 size = new Vector3(1f, 1f, 1f); }
+	// A unit box centred on its object.
+	public class Collider : Component { }
 
 	public class Collision { public Collider collider; }
 
@@ -314,7 +314,7 @@ namespace UnityEngine
 				var c = go.collider;
 				if (c == null || !go.activeSelf)
 					continue;
-				N half = c.size * 0.5f, o = ray.origin, d = ray.direction, p = go.transform.position;
+				N half = new N(0.5f), o = ray.origin, d = ray.direction, p = go.transform.position;
 				N a = (p - half - o) / d, b = (p + half - o) / d, near = N.Min(a, b), far = N.Max(a, b);
 				float enter = Math.Max(Math.Max(near.X, near.Y), near.Z), exit = Math.Min(Math.Min(far.X, far.Y), far.Z);
 				if (enter <= exit && exit >= 0f && enter < nearest)
