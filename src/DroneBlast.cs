@@ -28,8 +28,8 @@ public class DroneBlast : MonoBehaviour
 		if(collider.gameObject.tag == "water" || collider.gameObject.tag == "Plane" || collider.gameObject.tag == "EnemyFighter" )
 		{
 
-			explosionPos = collider.collider.gameObject.transform.position;
-			GameObject blastObj = Instantiate(DestroyBlast , gameObject.transform.position , transform.rotation) as GameObject;
+			explosionPos = collider.gameObject.transform.position;
+			Instantiate(DestroyBlast , gameObject.transform.position , transform.rotation);
 			GameObject.Find("GameController").SendMessage("setBlast");
 			GameObject.Find("SoundManager").SendMessage("Play_Blast_Sound");
 
@@ -55,7 +55,7 @@ public class DroneBlast : MonoBehaviour
 		{
 			
 			explosionPos = collision.collider.gameObject.transform.position;
-			GameObject blastObj = Instantiate(DestroyBlast , gameObject.transform.position , transform.rotation) as GameObject;
+			Instantiate(DestroyBlast , gameObject.transform.position , transform.rotation);
 			GameObject.Find("GameController").SendMessage("setBlast");
 			GameObject.Find("SoundManager").SendMessage("Play_Blast_Sound");
 			

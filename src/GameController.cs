@@ -243,8 +243,6 @@ public class GameController : MonoBehaviour
 
 	public void StopAnimationAndStartNewLevel()
 	{
-		GameObject levelstartLayer = GameObject.Find ("LevelCompleteLayer");
-
 		NewLevel();
 	}
 	
