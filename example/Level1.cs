@@ -34,13 +34,13 @@ public class Level1
 		Drone.AddComponent<EnableCONTROLS>().FireButton = FireButton;
 		Drone.AddComponent<BirdController>();
 		Water = Make("InfiteWater", true, "water");
-		Water.AddComponent<inifinteWater>();
+		Water.AddComponent<infiniteWater>();
 		Trigger = Make("TriggerControls", true, "TriggerControls", new Vector3(0f, 20f, 10f));
 		for (int j = 0; j < Enemies.Length; j++)
 		{
 			Enemies[j] = Make("EnemyPlane", false, "EnemyFighter", new Vector3(0f, 20f, 60f + 40f * j));
 			Enemies[j].transform.rotation = Quaternion.LookRotation(new Vector3(0f, 0f, -1f));
-			EnmeyFiringScript firing = Enemies[j].AddComponent<EnmeyFiringScript>();
+			EnemyFiringScript firing = Enemies[j].AddComponent<EnemyFiringScript>();
 			firing.prefab_timer = timer;
 			firing.missile = EnemyMissile;
 		}

@@ -11,7 +11,7 @@ Input.touches.Add(new Touch { position = FireButtonPoint });
 Run(1);
 Debug.Log("Player missile ahead at z " + GameObject.Find("PlayerMissile").transform.position.z);
 // Not in this code: StartFiring in range, and the player's missile destroying a target.
-level.Enemies[0].GetComponent<EnmeyFiringScript>().StartFiring = true;
+level.Enemies[0].GetComponent<EnemyFiringScript>().StartFiring = true;
 GameObject missile;
 while ((missile = GameObject.Find("EnemyMissile")) == null || Vector3.Distance(missile.transform.position, level.Drone.transform.position) > 1f)
 	Run(1);

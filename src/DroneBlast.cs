@@ -34,7 +34,7 @@ public class DroneBlast : MonoBehaviour
 			GameObject.Find("SoundManager").SendMessage("Play_Blast_Sound");
 
 			Constants.playerHealth = 0;
-			GameObject.Find("InfiteWater").GetComponent<inifinteWater>().enabled = false;
+			GameObject.Find("InfiteWater").GetComponent<infiniteWater>().enabled = false;
 			PlaneHead.GetComponent<BirdController>().enabled = false;
 			Destroy(PlaneObj);
 			Destroy(collider.gameObject);
@@ -60,7 +60,7 @@ public class DroneBlast : MonoBehaviour
 			GameObject.Find("SoundManager").SendMessage("Play_Blast_Sound");
 			
 			Constants.playerHealth = 0;
-			GameObject.Find("InfiteWater").GetComponent<inifinteWater>().enabled = false;
+			GameObject.Find("InfiteWater").GetComponent<infiniteWater>().enabled = false;
 			PlaneHead.GetComponent<FlightScript>().enabled = false;
 			Destroy(PlaneObj);
 			

@@ -183,7 +183,7 @@ public class LevelTests
 		Assert.Equal(crashes, Game.isPlaneCrash && GameObject.Find("Blast") && !other && !level.PlaneObj);
 		Assert.Equal(crashes ? 0f : 100f, Constants.playerHealth);
 		Assert.Equal(crashes ? 1 : 0, level.BlastAudio.played.Count);
-		Assert.Equal(crashes, !level.Water.GetComponent<inifinteWater>().enabled && !level.Drone.GetComponent<BirdController>().enabled);
+		Assert.Equal(crashes, !level.Water.GetComponent<infiniteWater>().enabled && !level.Drone.GetComponent<BirdController>().enabled);
 	}
 
 	[Fact]
@@ -232,7 +232,7 @@ public class LevelTests
 	{
 		Run(60);
 		Assert.Null(GameObject.Find("EnemyMissile"));
-		level.Enemies[0].GetComponent<EnmeyFiringScript>().StartFiring = true;
+		level.Enemies[0].GetComponent<EnemyFiringScript>().StartFiring = true;
 		Run(50);
 		Assert.Single(Engine.objects, o => o.activeSelf && o.name == "EnemyMissile");
 		Run(2);

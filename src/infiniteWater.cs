@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class inifinteWater : MonoBehaviour 
+public class infiniteWater : MonoBehaviour 
 {
 	GameObject Target;
 

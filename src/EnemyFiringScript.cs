@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class EnmeyFiringScript : MonoBehaviour 
+public class EnemyFiringScript : MonoBehaviour 
 {
 	
 	
